@@ -237,7 +237,7 @@ namespace SmartView.CustomLogic {
             }
             // getScreenTag returns null here, so reading _Name throws; the catch below then makes
             // the method return null.
-            string tagId = getScreenTag( parsedScreenTagExpr[ 0 ].Replace( '#'.ToString( ), "" ) )._Name.Split( '/', StringSplitOptions.None ).Last( ).ToString( );
+            string tagId = getScreenTag( parsedScreenTagExpr[ 0 ].Replace( "#", "" ) )._Name.Split( '/', StringSplitOptions.None ).Last( );
 
             if( parsedScreenTagExpr.Length > 1 ) {
                for( int i = 1 ; i < parsedScreenTagExpr.Length ; i++ ) {
